@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class SoundTextureChanger : MonoBehaviour
+{
+    /// <summary>
+    /// Public so both textures and _target can be assigned in the Inspector.
+    /// </summary>
+    public Texture _soundOFF;
+    public Texture _soundON;
+    public GUITexture _target;
+
+    void Start()
+    {
+        ChangeTexture();
+    }
+
+    public void ChangeTexture()
+    {
+
+    }
+}
