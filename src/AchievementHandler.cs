@@ -69,9 +69,9 @@ public class AchievementHandler : MonoBehaviour
 			if (mb_pissDone == true) {
 				return;
 			} else {
-				// Stores the count read in PrefsCheck plus one. mi_pissCount is only refreshed by
-				// PrefsCheck.
-				PlayerPrefs.SetInt (GameDataSave.pref_pissed, mi_pissCount + 1);
+				// Raises the count loaded by PrefsCheck and stores it.
+				mi_pissCount++;
+				PlayerPrefs.SetInt (GameDataSave.pref_pissed, mi_pissCount);
 				if (PlayerPrefs.GetInt (GameDataSave.pref_pissed) >= 5) {
 					Debug.Log ("piss");
 					// Index 1 at 5 or more. ChechAchievements uses the same threshold.
@@ -89,7 +89,8 @@ public class AchievementHandler : MonoBehaviour
 			if (mb_poopDone == true) {
 				return;
 			} else {
-				PlayerPrefs.SetInt (GameDataSave.pref_pooped, mi_poopCount + 1);
+				mi_poopCount++;
+				PlayerPrefs.SetInt (GameDataSave.pref_pooped, mi_poopCount);
 				if (PlayerPrefs.GetInt (GameDataSave.pref_pooped) >= 5) {
 					Debug.Log ("Poop");
 					PlayGameServicesHandler.Instance.UnlockAchievement (2);
@@ -106,7 +107,8 @@ public class AchievementHandler : MonoBehaviour
 				return;
 			} else {
 				// Index 0 at 10 or more, matching the threshold in ChechAchievements.
-				PlayerPrefs.SetInt (GameDataSave.pref_dogsAttacked, mi_dogCount + 1);
+				mi_dogCount++;
+				PlayerPrefs.SetInt (GameDataSave.pref_dogsAttacked, mi_dogCount);
 				if (PlayerPrefs.GetInt (GameDataSave.pref_dogsAttacked) >= 10) {
 					Debug.Log ("DogAttack");
 					PlayGameServicesHandler.Instance.UnlockAchievement (0);
@@ -123,7 +125,8 @@ public class AchievementHandler : MonoBehaviour
 			if (mb_humanDone == true) {
 				return;
 			} else {
-				PlayerPrefs.SetInt (GameDataSave.pref_hAttacked, mi_humanCount + 1);
+				mi_humanCount++;
+				PlayerPrefs.SetInt (GameDataSave.pref_hAttacked, mi_humanCount);
 				if (PlayerPrefs.GetInt (GameDataSave.pref_hAttacked) >= 10) {
 					Debug.Log ("HumanAttack");
 					PlayGameServicesHandler.Instance.UnlockAchievement (3);

@@ -250,8 +250,8 @@ public class CharacterControllerScript : Animals
 
 
         // The key check above runs before this, so it works in any game state. Everything below
-        // only runs while Playing.
-        if (GamePlayManager.Instance.mGameState != eGAME_STATE.Playing)
+        // only runs while in Play.
+        if (GamePlayManager.Instance.mGameState != eGAME_STATE.Play)
 			return;
 
         // Get input only if player inputs are enabled
@@ -1138,9 +1138,9 @@ public class CharacterControllerScript : Animals
                 maudio_death.Play();
                 ChangeAnimation(eCHARACTERSTATE.Death);
                 Instance.mf_HealthAvaliable = 0;
-                // The switch to GameOver only happens from Playing, so respawn or the challenge
+                // The switch to GameOver only happens from Play, so respawn or the challenge
                 // death handler is triggered once per death.
-                if(GamePlayManager.Instance.mGameState == eGAME_STATE.Playing)
+                if(GamePlayManager.Instance.mGameState == eGAME_STATE.Play)
                 {
                     GamePlayManager.Instance.mGameState = eGAME_STATE.GameOver;
                     if (StaticVariables.sv_selectedGameMode == "Challenges")

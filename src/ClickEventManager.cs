@@ -11,6 +11,19 @@ public class ClickEventManager: MonoBehaviour
 {
 	static private Dictionary<string, int> sn;
 
+	/// <summary>
+	/// A mouse release, or a tap's end, over a GUI element dispatches that element's name.
+	/// </summary>
+	void Update()
+	{
+		if (Input.GetMouseButtonUp(0))
+		{
+			GUIElement hit = Camera.main.GetComponent<GUILayer>().HitTest(Input.mousePosition);
+			if (hit != null)
+				CheckGUIClick(hit.name);
+		}
+	}
+
     /// <summary>
     /// Checks the GUI click.
     /// </summary>

@@ -200,7 +200,7 @@ public class GameLevelManager : MonoBehaviour {
 			{
 				// Example: 125.4 seconds shows as "2:05".
 				float minutes = Mathf.Floor(mi_timer / 60);
-				float seconds = mi_timer % 60;
+				float seconds = Mathf.Floor(mi_timer % 60);
 				mtext_timer.text = string.Format("{0:0}:{1:00}",minutes,seconds);
 			}
 		}
@@ -291,11 +291,11 @@ public class GameLevelManager : MonoBehaviour {
 		            PlayerPrefs.SetInt(GameDataSave.pref_sVillageUnlocked, StaticVariables.sv_nextLevel);
 		        }
 
-		        // Star bands by time left, for a 120 s limit: up to 20 s one star, up to 30 s one
+		        // Star bands by time left, for a 120 s limit: up to 20 s no star, up to 30 s one
 		        // star, up to 40 s two stars, above 40 s three.
 		        if (mi_timer <= mf_timeLimit/6)
 		        {
-		            s_oneStarUI.MoveInGUI();
+		            s_noStarUI.MoveInGUI();
 		            print("No Star");
 		        }
 		        else if (mi_timer > mf_timeLimit/6 && mi_timer <= mf_timeLimit/4)

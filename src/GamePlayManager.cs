@@ -16,6 +16,7 @@ public class GamePlayManager : MonoBehaviour
     public GameObject mg_LevelUP;
     public GameObject mg_player;
     public UIparent uiScript_tryAgain;
+    public LevelManager ms_levelManager;
     public GameObject mg_playerControls , mg_challengeMode;
     [SerializeField]
     GameObject mg_HealthText;
@@ -166,6 +167,12 @@ public class GamePlayManager : MonoBehaviour
 	            break;
 	    }
 		mi_LevelUpValue += i_newVal;
+		// The experience bar grows by this gain.
+		if (ms_levelManager)
+		{
+			ms_levelManager._expGain = i_newVal;
+			ms_levelManager.mb_gainedExp = true;
+		}
 		PlayerPrefs.SetInt(GameDataSave.pref_sCurrentLevelValue,mi_LevelUpValue);
 		
 		// Only one level-up per call; the target doubles each time. Example: 250 at target 100

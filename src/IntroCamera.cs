@@ -155,6 +155,7 @@ public class IntroCamera : MonoBehaviour {
 		if(Input.GetKeyUp(KeyCode.Escape)){
 			if(uMenuState == EnumClass.MenuState.Main){
 				Time.timeScale = 0;
+				mg_exitGame.SetActive (true);
 				uMenuState = EnumClass.MenuState.exitMode;
 			}else if(uMenuState == EnumClass.MenuState.store){
 				MenuPage();
@@ -290,10 +291,12 @@ public class IntroCamera : MonoBehaviour {
 		}
 	}
 	public 	void 	RemoveUnlockDog(){
-		
+		btnDog.HideIt();
+		dogText.HideIt();
 	}
 	public 	void 	RemoveUnlockAll(){
-		
+		btnBoth.HideIt();
+		allText.HideIt();
 	}
 
 	public	void	CheckLockState(){

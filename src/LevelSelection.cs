@@ -1362,6 +1362,9 @@ public class LevelSelection : MonoBehaviour
 
     public void CheckForUnlocks()
     {
+        // The unlock pop-ups are offered only while something is still locked.
+        mb_showDogPop = !StaticVariables.sv_unlockedDogs;
+        mb_showLvlPop = !StaticVariables.sv_unlockedLevels;
     }
 
     public void RemoveDogPop()
@@ -1383,6 +1386,7 @@ public class LevelSelection : MonoBehaviour
 
     public void ShowDogBuy()
     {
+        mg_dogUnlockPop.SetActive(true);
     }
 
     /// <summary>

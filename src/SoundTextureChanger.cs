@@ -16,6 +16,9 @@ public class SoundTextureChanger : MonoBehaviour
 
     public void ChangeTexture()
     {
-
+        if (SoundControl.Sound)
+            _target.texture = _soundON;
+        else
+            _target.texture = _soundOFF;
     }
 }

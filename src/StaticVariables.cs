@@ -51,4 +51,17 @@ public static class StaticVariables
     public static bool sv_gameplayTimerActivated;
 
     public static int sv_noOfFreeRoamGameCompleted;
+
+	public static string sv_LoadScene;
+	public static string sv_selectedlvl;
+	public static string sv_selectedDog;
+
+	public static bool sv_forMobile;
+	public static bool mb_introSeen;
+	public static bool sv_unlockedDogs;
+	public static bool sv_unlockedLevels;
+	public static bool sv_isMoveBack;
+
+	public static int sv_popCountLvl;
+	public static int sv_popCountDog;
 }
