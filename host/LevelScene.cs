@@ -7,7 +7,7 @@ namespace Host
 	/// The world of the challenge levels (IntroScene, City_Level1 to 10, Village_Level1 to 10) and of
 	/// FreeRoam. The dog starts at the origin facing +z: the StandOnPlace, piss and poop spots and the
 	/// dust bin lie ahead, the person's route to the right, water and food to the left, the enemy dog
-	/// and cat behind, the car's road far to the right.
+	/// and the cat, wandering away, behind, the car's road far to the right.
 	/// </summary>
 	static class LevelScene
 	{
@@ -46,7 +46,7 @@ namespace Host
 			Spots("PissLocArea", new Vector3(-15, 0, 15), new Vector3(-15, 0, 25), new Vector3(15, 0, 25), new Vector3(15, 0, 15), new Vector3(0, 0, 35));
 			Spots("ShitLocArea", new Vector3(-20, 0, 30), new Vector3(20, 0, 30), new Vector3(-25, 0, 10), new Vector3(25, 0, 10), new Vector3(0, 0, 40));
 			Box(Go("Water", null, -5, 0, 0, "Water"), new Vector3(0, 0.5f, 0), new Vector3(2, 1, 4), true);
-			Box(Go("Food", null, -9, 0, 0, "Food"), new Vector3(0, 0.5f, 0), new Vector3(2, 1, 4), true);
+			Box(Go("Food", null, -10, 0, 0, "Food"), new Vector3(0, 0.5f, 0), new Vector3(4, 1, 4), true);
 			GameObject bin = Go("DustBin", null, 0, 0, 22, "DustBin");
 			Box(bin, new Vector3(0, 0.5f, 0), new Vector3(1, 1, 1));
 			bin.AddComponent<Rigidbody>();
@@ -58,8 +58,8 @@ namespace Host
 
 			// The dog, before the managers: its Start finds the eat bar while the play area is still on.
 			GameObject dog = Dog(poop);
-			Enemy("EnemyDog", new Vector3(0, 0, -24), false);
-			Enemy("EnemyCat", new Vector3(8, 0, -26), true);
+			Enemy("EnemyDog", new Vector3(0, 0, -24), 0, false);
+			Enemy("EnemyCat", new Vector3(30, 0, -40), 90, true);
 			Person();
 			Car();
 
@@ -137,9 +137,10 @@ namespace Host
 			return model;
 		}
 
-		static void Enemy(string name, Vector3 at, bool cat)
+		static void Enemy(string name, Vector3 at, float facing, bool cat)
 		{
 			GameObject enemy = Go(name, null, at.x, at.y, at.z);
+			enemy.transform.rotation = Quaternion.Euler(0, facing, 0);
 			Box(enemy, new Vector3(0, 0.5f, 0), new Vector3(1, 1, 2));
 			enemy.AddComponent<Rigidbody>();
 			EnemyAnimals animals = enemy.AddComponent<EnemyAnimals>();

@@ -173,7 +173,6 @@ public class GamePlayManager : MonoBehaviour
 			ms_levelManager._expGain = i_newVal;
 			ms_levelManager.mb_gainedExp = true;
 		}
-		PlayerPrefs.SetInt(GameDataSave.pref_sCurrentLevelValue,mi_LevelUpValue);
 		
 		// Only one level-up per call; the target doubles each time. Example: 250 at target 100
 		// leaves 150 against a new target of 200.
@@ -198,6 +197,7 @@ public class GamePlayManager : MonoBehaviour
 			mtext_levelDisp.text = PlayerPrefs.GetInt (GameDataSave.pref_sCurrentDogLevel).ToString();
 			ChangeProgressBar();
 		}
+		PlayerPrefs.SetInt(GameDataSave.pref_sCurrentLevelValue,mi_LevelUpValue);
 		ChangeProgressBar();
         if (mg_LevelUpScoreText)
         {

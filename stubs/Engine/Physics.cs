@@ -139,7 +139,7 @@ namespace UnityEngine
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo) => Raycast(ray.origin, ray.direction, out hitInfo, float.PositiveInfinity);
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) => Raycast(ray.origin, ray.direction, out hitInfo, maxDistance);
 
-		/// <summary>The nearest solid collider along the ray, leaving out triggers and colliders the ray starts in.</summary>
+		/// <summary>The nearest solid collider along the ray, leaving out triggers and colliders the ray starts in or on.</summary>
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
 		{
 			hitInfo = default(RaycastHit);
@@ -160,7 +160,7 @@ namespace UnityEngine
 		}
 
 		static bool Inside(Vector3 p, Vector3 min, Vector3 max) =>
-			p.x > min.x && p.x < max.x && p.y > min.y && p.y < max.y && p.z > min.z && p.z < max.z;
+			p.x >= min.x && p.x <= max.x && p.y >= min.y && p.y <= max.y && p.z >= min.z && p.z <= max.z;
 
 		static bool Slab(float o, float d, float min, float max, ref float t0, ref float t1)
 		{
