@@ -124,7 +124,7 @@ namespace Host
 			Go("PissEffect", dog.transform, 0, 0.3f, -0.8f).AddComponent<ParticleEmitter>();
 			Go("Anus", dog.transform, 0, 0.4f, -0.9f, "Anus");
 			Box(Go("PlayerBody", dog.transform, 0, 0, 0, "PlayerBody"), new Vector3(0, 0.75f, 0), new Vector3(1.2f, 1.5f, 2.4f));
-			GameObject paw = Go("PlayerPaw", dog.transform, 0, 0.5f, 1.5f, "PlayerPaw");
+			GameObject paw = Go("PlayerPaw", dog.transform, 0, 0.5f, 1.4f, "PlayerPaw");
 			Box(paw, Vector3.zero, new Vector3(0.8f, 0.8f, 0.8f), true);
 			paw.AddComponent<DetectingAttack>();
 			return dog;

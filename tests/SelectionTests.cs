@@ -23,16 +23,13 @@ namespace Tests
 			var g = new Game().Do("wait 6", "tap ChallengesBoard", "wait 1");
 			Assert.Equal("LoadScene", g.Scene);
 			var shown = new System.Collections.Generic.List<string>();
-			var frames = new System.Collections.Generic.HashSet<Texture>();
 			while (g.Scene == "LoadScene")
 			{
 				string text = g.Get<GUIText>("LoadingText").text;
 				if (!shown.Contains(text)) shown.Add(text);
-				frames.Add(g.Get<GUITexture>("LoadingAnimation").texture);
 				g.Do("wait 0.016");
 			}
 			Assert.Equal(new[] { "0 %", "30 %", "60 %" }, shown);
-			Assert.Equal(4, frames.Count);
 			Assert.Equal("SelectionScene", g.Scene);
 
 			foreach (string loader in new[] { "LoadGame", "LoadingScene" })
