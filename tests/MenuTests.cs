@@ -146,7 +146,7 @@ namespace Tests
 			});
 			g.Do("wait 0.1");
 			foreach (string hidden in new[] { "Btn_BuyDogs", "DogText", "Btn_BuyDogsLevels", "AllText", "Btn_NoAds", "NoAdsText" })
-				Assert.False(g.Active(hidden), hidden);
+				Assert.False(g.Obj(hidden).activeSelf, hidden);
 			Assert.True(g.Active("Btn_BuyLevels"));
 			g.Do("tap ChallengesBoard", "wait 3");
 			Assert.False(g.Active("Btn_BuyDogs"));

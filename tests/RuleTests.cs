@@ -106,6 +106,20 @@ namespace Tests
 		}
 
 		[Fact]
+		public void DogUnlockPopUp_OnEveryThirdEntry()
+		{
+			var g = SelectionTests.Selection().Do("click SelectCity", "wait 1.5");
+			for (int entry = 1; entry <= 3; entry++)
+			{
+				g.Do("click Level1", "wait 3.5");
+				Assert.Equal(entry == 3, g.Active("DogUnlockPop"));
+				if (entry < 3) g.Do("click Btn_BackLEVEL", "wait 3");
+			}
+			g.Do("click Btn_NoDogs");
+			Assert.False(g.Active("DogUnlockPop"));
+		}
+
+		[Fact]
 		public void LevelLockCheck_OpensOnlyUnlockedLevels()
 		{
 			foreach ((string theme, int level, bool opens) in new[] { ("City", 4, true), ("City", 5, false), ("Village", 0, true), ("Village", 2, false), ("", 1, false) })

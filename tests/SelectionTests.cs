@@ -23,7 +23,7 @@ namespace Tests
 			var g = new Game().Do("wait 6", "tap ChallengesBoard", "wait 1");
 			Assert.Equal("LoadScene", g.Scene);
 			var shown = new System.Collections.Generic.List<string>();
-			while (g.Scene == "LoadScene")
+			for (int i = 0; i < 300 && g.Scene == "LoadScene"; i++)
 			{
 				string text = g.Get<GUIText>("LoadingText").text;
 				if (!shown.Contains(text)) shown.Add(text);
