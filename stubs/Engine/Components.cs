@@ -151,7 +151,6 @@ namespace UnityEngine
 
 		public Material(Shader shader) { this.shader = shader; }
 		public void SetFloat(string propertyName, float value) => m_values[propertyName] = value;
-		public float GetFloat(string propertyName) => m_values.TryGetValue(propertyName, out object v) ? (float)v : 0;
 		public void SetTextureOffset(string propertyName, Vector2 offset) => m_values[propertyName] = offset;
 		public Vector2 GetTextureOffset(string propertyName) => m_values.TryGetValue(propertyName, out object v) ? (Vector2)v : new Vector2(0, 0);
 	}

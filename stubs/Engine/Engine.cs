@@ -45,7 +45,6 @@ namespace UnityStandIn
 		public static bool QuitRequested;
 
 		public static IEnumerable<GameObject> Objects => s_objects.ToArray();
-		public static IEnumerable<string> Scenes { get { foreach (var s in s_scenes) yield return s.Key; } }
 
 		public static void RegisterScene(string name, Action build) => s_scenes.Add(new KeyValuePair<string, Action>(name, build));
 
@@ -65,7 +64,7 @@ namespace UnityStandIn
 			s_mousePosition = position;
 			if (phase == TouchPhase.Began) s_mouseDown = s_mouseHeld = true;
 			if (phase == TouchPhase.Ended) { s_mouseUp = true; s_mouseHeld = false; }
-			s_touches = new[] { new Touch { fingerId = 0, phase = phase, position = position, deltaPosition = delta } };
+			s_touches = new[] { new Touch { phase = phase, position = position, deltaPosition = delta } };
 		}
 
 		// ---------------------------------------------------------------- scenes

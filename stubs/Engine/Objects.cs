@@ -58,7 +58,6 @@ namespace UnityEngine
 			Attach(m_transform);
 			Engine.Register(this);
 		}
-		public GameObject() : this("New Game Object") { }
 
 		public Transform transform => m_transform;
 		public GameObject gameObject => this;
@@ -127,7 +126,6 @@ namespace UnityEngine
 		}
 
 		public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-		public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			bool received = false;
@@ -162,8 +160,6 @@ namespace UnityEngine
 		public string tag { get => m_go.tag; set => m_go.tag = value; }
 		public T GetComponent<T>() => m_go.GetComponent<T>();
 		public Component GetComponent(Type type) => m_go.GetComponent(type);
-		public T GetComponentInChildren<T>() => m_go.GetComponentInChildren<T>();
-		public void SendMessage(string methodName) => m_go.SendMessage(methodName);
 	}
 
 	public class Behaviour : Component

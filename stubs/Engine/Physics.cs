@@ -64,16 +64,13 @@ namespace UnityEngine
 	}
 
 	[Flags]
-	public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4, CollidedSides = 1, CollidedAbove = 2, CollidedBelow = 4 }
+	public enum CollisionFlags { None = 0, CollidedBelow = 4 }
 
 	public class CharacterController : Collider
 	{
 		public Vector3 center;
 		public float radius = 0.5f;
 		public float height = 2;
-		CollisionFlags m_flags;
-
-		public bool isGrounded => (m_flags & CollisionFlags.CollidedBelow) != 0;
 
 		internal override void Bounds(out Vector3 min, out Vector3 max) => Box(center, new Vector3(radius * 2, height, radius * 2), out min, out max);
 
@@ -82,13 +79,9 @@ namespace UnityEngine
 		{
 			transform.position += motion;
 			float bottom = transform.position.y + center.y - height / 2;
-			m_flags = CollisionFlags.None;
-			if (bottom <= 1e-4f)
-			{
-				transform.position += new Vector3(0, -bottom, 0);
-				m_flags = CollisionFlags.CollidedBelow;
-			}
-			return m_flags;
+			if (bottom > 1e-4f) return CollisionFlags.None;
+			transform.position += new Vector3(0, -bottom, 0);
+			return CollisionFlags.CollidedBelow;
 		}
 	}
 
@@ -97,7 +90,7 @@ namespace UnityEngine
 		public Transform transform;
 	}
 
-	public enum ForceMode { Force, Impulse, VelocityChange, Acceleration }
+	public enum ForceMode { Force, Impulse }
 
 	[Flags]
 	public enum RigidbodyConstraints
@@ -114,12 +107,8 @@ namespace UnityEngine
 		public float mass = 1;
 		public RigidbodyConstraints constraints;
 
-		public void AddForce(Vector3 force, ForceMode mode)
-		{
-			float scale = mode == ForceMode.Impulse ? 1 / mass : mode == ForceMode.VelocityChange ? 1
-				: mode == ForceMode.Force ? Time.deltaTime / mass : Time.deltaTime;
-			velocity += force * scale;
-		}
+		/// <summary>An impulse adds to the velocity at once; a force over this frame.</summary>
+		public void AddForce(Vector3 force, ForceMode mode) => velocity += force * ((mode == ForceMode.Impulse ? 1 : Time.deltaTime) / mass);
 	}
 
 	public static class Physics

@@ -53,13 +53,12 @@ namespace UnityEngine
 		public static int height => 800;
 	}
 
-	public enum KeyCode { None = 0, Return = 13, Escape = 27, Space = 32, A = 97, D = 100, S = 115, W = 119 }
+	public enum KeyCode { None = 0, Escape = 27, A = 97 }
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position, deltaPosition;
 		public TouchPhase phase;
 	}
