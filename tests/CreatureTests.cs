@@ -103,10 +103,10 @@ namespace Tests
 			Transform arrow = g.Obj("TutorialArrow").transform;
 			Vector3 aim = (g.At("StandOnPlace") - arrow.position).normalized;
 			Assert.True(Vector3.Dot(arrow.forward, aim) > 0.99f);
-			g.Do("axis Vertical 1", "wait 0.5", "axis Vertical 0", "wait 3", "axis Vertical 1", "wait 0.45", "axis Vertical 0", "wait 3", "click Btn_Pissing", "wait 3");
+			g.Do(ToPissSpot).Do("click Btn_Pissing", "wait 3");
 			aim = (g.At("PoopSpot") - arrow.position).normalized;
 			Assert.True(Vector3.Dot(arrow.forward, aim) > 0.99f);
-			g.Do("axis Vertical 1", "wait 0.45", "axis Vertical 0", "wait 3", "click Btn_Shitting", "wait 0.5");
+			g.Do(ToPoopSpot).Do("click Btn_Shitting", "wait 0.5");
 			Assert.False(g.Active("TutorialArrow"));
 		}
 	}

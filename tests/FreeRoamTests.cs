@@ -13,7 +13,7 @@ namespace Tests
 			var g = FreeRoam();
 			float full = g.Get<LevelManager>("LevelManager")._levelBarFull;
 			Assert.Equal(0, g.Get<GUITexture>("LevelBar").pixelInset.width);
-			g.Do("axis Vertical 1", "wait 0.5", "axis Vertical 0", "wait 3", "axis Vertical 1", "wait 0.45", "axis Vertical 0", "wait 3", "click Btn_Pissing", "wait 1");
+			g.Do(ToPissSpot).Do("click Btn_Pissing", "wait 1");
 			Assert.Equal(50, PlayerPrefs.GetInt(GameDataSave.pref_sCurrentLevelValue));
 			Assert.Equal(200, PlayerPrefs.GetInt(GameDataSave.pref_sCurrentLevelUpTargetValue));
 			Assert.Equal(2, PlayerPrefs.GetInt(GameDataSave.pref_sCurrentDogLevel));

@@ -13,29 +13,20 @@ namespace Tests
 		[Fact]
 		public void Job27_Achievements()
 		{
-			var g = Play(new Game("City_Level9", () =>
+			var g = Play(Level("City_Level9", saved: () =>
 			{
-				StaticVariables.sv_selectedGameMode = "Challenges";
-				StaticVariables.sv_selectedTheme = "City";
-				StaticVariables.sv_selectedlvl = "Level9";
 				PlayerPrefs.SetInt(GameDataSave.pref_pissed, 4);
 				PlayerPrefs.SetInt(GameDataSave.pref_pooped, 4);
 				PlayerPrefs.SetInt(GameDataSave.pref_sCityUnlocked, 9);
 			}));
 			foreach (string target in new[] { "mi_dogAtk", "mi_humanAtk", "mi_catAtk", "mi_DogStand" })
 				g.Do("set GameLevelManager GameLevelManager " + target + " 0");
-			g.Do("axis Vertical 1", "wait 0.5", "axis Vertical 0", "wait 3", "axis Vertical 1", "wait 0.45", "axis Vertical 0", "wait 3", "click Btn_Pissing", "wait 3");
+			g.Do(ToPissSpot).Do("click Btn_Pissing", "wait 3");
 			Assert.Equal(new[] { 1 }, Unlocked);
-			g.Do("axis Vertical 1", "wait 0.45", "axis Vertical 0", "wait 3", "click Btn_Shitting", "wait 0.5");
+			g.Do(ToPoopSpot).Do("click Btn_Shitting", "wait 0.5");
 			Assert.Equal(new[] { 1, 2, 9 }, Unlocked);
 
-			g = new Game("FreeRoam", () =>
-			{
-				StaticVariables.sv_selectedGameMode = "FreeRoam";
-				PlayerPrefs.SetInt(GameDataSave.pref_sCurrentDogLevel, 4);
-			});
-			g.Do("wait 0.1", "click Btn_close1", "wait 0.1", "click Btn_close2",
-				"axis Vertical 1", "wait 0.5", "axis Vertical 0", "wait 3", "axis Vertical 1", "wait 0.45", "axis Vertical 0", "wait 3", "click Btn_Pissing", "wait 1");
+			FreeRoam(() => PlayerPrefs.SetInt(GameDataSave.pref_sCurrentDogLevel, 4)).Do(ToPissSpot).Do("click Btn_Pissing", "wait 1");
 			Assert.Equal(new[] { 5 }, Unlocked);
 		}
 

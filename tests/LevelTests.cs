@@ -7,8 +7,8 @@ namespace Tests
 	/// <summary>Jobs 12 to 19: the challenge levels.</summary>
 	public class LevelTests
 	{
-		/// <summary>A level opened as the selection leaves it: the mode, theme and level chosen.</summary>
-		public static Game Level(string scene = "City_Level1", bool played = false, string mode = "Challenges")
+		/// <summary>A level opened as the selection leaves it: the mode, theme and level chosen, and any progress saved before.</summary>
+		public static Game Level(string scene = "City_Level1", bool played = false, string mode = "Challenges", System.Action saved = null)
 		{
 			int cut = scene.IndexOf('_');
 			return new Game(scene, () =>
@@ -17,14 +17,20 @@ namespace Tests
 				StaticVariables.sv_selectedTheme = cut < 0 ? null : scene.Substring(0, cut);
 				StaticVariables.sv_selectedlvl = cut < 0 ? null : scene.Substring(cut + 1);
 				StaticVariables.sv_gamePlayed = played;
+				saved?.Invoke();
 			});
 		}
+
+		/// <summary>From the start, over the StandOnPlace spot into the piss spot; then on into the poop spot.</summary>
+		public static readonly string[] ToPissSpot = { "axis Vertical 1", "wait 0.5", "axis Vertical 0", "wait 3", "axis Vertical 1", "wait 0.45", "axis Vertical 0", "wait 3" };
+		public static readonly string[] ToPoopSpot = { "axis Vertical 1", "wait 0.45", "axis Vertical 0", "wait 3" };
 
 		/// <summary>Past the help and the objective, into play.</summary>
 		public static Game Play(Game g) => g.Do("wait 0.1", "click Btn_CloseHelpPop", "wait 0.5", "click Btn_CloseTask", "wait 1.2");
 
 		/// <summary>Free roam past its help pages.</summary>
-		public static Game FreeRoam() => Level("FreeRoam", mode: "FreeRoam").Do("wait 0.1", "click Btn_close1", "wait 0.1", "click Btn_close2", "wait 0.1");
+		public static Game FreeRoam(System.Action saved = null) =>
+			Level("FreeRoam", mode: "FreeRoam", saved: saved).Do("wait 0.1", "click Btn_close1", "wait 0.1", "click Btn_close2", "wait 0.1");
 
 		/// <summary>Turns the dog round to the enemy dog behind it and lets that dog come and bite.</summary>
 		public static Game MeetEnemyDog(Game g) => g.Do("axis Horizontal 1", "wait 4", "axis Horizontal 0", "axis Vertical 1", "wait 1", "axis Vertical 0", "wait 3");
@@ -101,13 +107,13 @@ namespace Tests
 			g.Do("click Btn_Smelling");
 			Assert.False(dog.b_canSmell);
 
-			g.Do("axis Vertical 1", "wait 0.5", "axis Vertical 0", "wait 3");
+			g.Do(ToPissSpot);
 			Assert.Equal(1, Manager.mi_curDogStand);
 			Assert.NotEqual(5, g.At("StandOnPlace").z);
-			g.Do("axis Vertical 1", "wait 0.45", "axis Vertical 0", "wait 3", "click Btn_Pissing", "wait 3");
+			g.Do("click Btn_Pissing", "wait 3");
 			Assert.Equal(1, Manager.mi_curPiss);
 			Assert.NotEqual(10, g.At("PissSpot").z);
-			g.Do("axis Vertical 1", "wait 0.45", "axis Vertical 0", "wait 3", "click Btn_Shitting", "wait 0.1");
+			g.Do(ToPoopSpot).Do("click Btn_Shitting", "wait 0.1");
 			Assert.Equal(1, Manager.mi_curShit);
 			Assert.NotEqual(16, g.At("PoopSpot").z);
 			Assert.False(g.Active("Poop(Clone)"));

@@ -138,11 +138,7 @@ namespace Tests
 		[Fact]
 		public void ExperienceValues_AndTheDoublingTarget()
 		{
-			new Game("FreeRoam", () =>
-			{
-				StaticVariables.sv_selectedGameMode = "FreeRoam";
-				PlayerPrefs.SetInt(GameDataSave.pref_sCurrentLevelUpTargetValue, 100000);
-			}).Do("wait 0.1");
+			FreeRoam(() => PlayerPrefs.SetInt(GameDataSave.pref_sCurrentLevelUpTargetValue, 100000));
 			GamePlayManager play = GamePlayManager.Instance;
 			foreach ((string action, int gain) in new[] { ("Pissed", 150), ("Shat", 200), ("CatDefeated", 250), ("Drank", 300),
 				("DogDefeated", 300), ("HumanFrightened", 350), ("Ate", 500), ("Howled", 0) })
@@ -194,7 +190,7 @@ namespace Tests
 			Assert.Contains(8, unlocked);
 			Assert.DoesNotContain(9, unlocked);
 
-			new Game("IntroScene", () => StaticVariables.sv_selectedGameMode = "Challenges").Do("wait 0.1");
+			Level("IntroScene").Do("wait 0.1");
 			for (int i = 0; i < 5; i++) AchievementHandler.achievementControl.PissCount();
 			Assert.Empty(PlayGameServicesHandler.Instance.unlocked);
 		}
