@@ -84,7 +84,13 @@ namespace Host
 			GUITexture t = named.Select(g => g.GetComponent<GUITexture>()).FirstOrDefault(x => x.gameObject.activeInHierarchy && x.enabled && OnScreen(x.GetScreenRect().center));
 			if (t == null)
 				return named.Any(g => g.activeInHierarchy && g.GetComponent<GUITexture>().enabled) ? name + " is off the screen" : name + " is not active";
-			Vector2 at = t.GetScreenRect().center;
+			Touch(t.GetScreenRect().center, seconds);
+			return null;
+		}
+
+		/// <summary>One finger down at a point, held the given seconds, then lifted: a frame each end.</summary>
+		static void Touch(Vector2 at, float seconds)
+		{
 			Engine.Pointer(TouchPhase.Began, at);
 			Step();
 			for (int i = (int)Math.Round(seconds / Engine.FrameTime); i > 0; i--)
@@ -94,7 +100,6 @@ namespace Host
 			}
 			Engine.Pointer(TouchPhase.Ended, at);
 			Step();
-			return null;
 		}
 
 		static bool OnScreen(Vector2 p) => p.x >= 0 && p.x < Screen.width && p.y >= 0 && p.y < Screen.height;
@@ -109,10 +114,7 @@ namespace Host
 			BoxCollider box = g.GetComponent<BoxCollider>();
 			Vector3 p = cam.WorldToScreenPoint(box != null ? g.transform.TransformPoint(box.center) : g.transform.position);
 			if (p.z <= 0 || !OnScreen(p)) return name + " is not in the camera's view";
-			Engine.Pointer(TouchPhase.Began, p);
-			Step();
-			Engine.Pointer(TouchPhase.Ended, p);
-			Step();
+			Touch(p, 0);
 			return null;
 		}
 
@@ -132,7 +134,8 @@ namespace Host
 			Step();
 		}
 
-		static GameObject Named(string name) =>
+		/// <summary>The active object of that name, else an inactive one, as the hierarchy lists them.</summary>
+		internal static GameObject Named(string name) =>
 			Engine.Objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy) ?? Engine.Objects.FirstOrDefault(o => o.name == name);
 
 		/// <summary>The fields the inspector shows: public ones it doesn't hide, serialized private ones, and the engine's own values.</summary>

@@ -66,8 +66,7 @@ namespace Tests
 
 		public string Scene => Application.loadedLevelName;
 
-		public GameObject Obj(string name) =>
-			Engine.Objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy) ?? Engine.Objects.First(o => o.name == name);
+		public GameObject Obj(string name) => Player.Named(name);
 
 		public T Get<T>(string name) => Obj(name).GetComponent<T>();
 
