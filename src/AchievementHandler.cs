@@ -49,6 +49,7 @@ public class AchievementHandler : MonoBehaviour
 	{
 		// Loads stored counters before any count method adds one to them.
 		PrefsCheck ();
+		ChechAchievements ();
 
 	}
 	

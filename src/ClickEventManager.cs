@@ -97,6 +97,7 @@ public class ClickEventManager: MonoBehaviour
 					if (PlayerPrefs.GetInt("StartIntroScene") == 0)
 					{
 						PlayerPrefs.SetInt("StartIntroScene", 1);
+						StaticVariables.sv_selectedTheme = string.Empty;
 						Application.LoadLevel("IntroScene");
 						Debug.Log("Play Intro Scene");
 					}

@@ -125,6 +125,7 @@ public class HumanBeingAI : MonoBehaviour {
 				}else{
 					mb_calledReset = false;
 					ms_charAnim.ResetAnimatorWalk();
+					mb_walk = ms_charAnim.walk;
 				}
 			}
 		}

@@ -65,11 +65,17 @@ namespace Tests
 			g.Do("wait 12");
 			Assert.False(g.Active("Person"));
 
-			g = FreeRoam().Do("axis Horizontal 1", "wait 2", "axis Horizontal 0", "axis Vertical 1", "wait 0.6", "axis Vertical 0", "wait 20");
+			// In free roam she comes back once far enough, and walks her route again once the dog steps out of it.
+			g = FreeRoam().Do("axis Horizontal 1", "wait 2", "axis Horizontal 0", "axis Vertical 1", "wait 0.6", "axis Vertical 0",
+				"wait 8", "axis Vertical -1", "wait 1", "axis Vertical 0", "wait 12");
 			Assert.True(g.Active("Person"));
 			Assert.Equal(350, PlayerPrefs.GetInt(GameDataSave.pref_sCurrentLevelValue) + 100);
-			Assert.Equal(8, g.At("Person").x, 1);
+			Vector3 back = g.At("Person");
+			Assert.Equal(8, back.x, 1);
 			Assert.Equal("Walk", g.Get<Animation>("Person").playingClip);
+			g.Do("wait 0.5");
+			Assert.NotEqual(back.z, g.At("Person").z);
+			Assert.Equal(8, g.At("Person").x, 1);
 		}
 
 		[Fact]

@@ -84,10 +84,16 @@ namespace Tests
 		[Fact]
 		public void Job04_ChooseAMode()
 		{
+			// The first Play, after a theme was chosen and left with Escape, opens the tutorial.
 			var g = new Game();
-			g.Do("wait 6", "click Btn_Play");
+			g.Do("wait 6", "tap ChallengesBoard", "wait 3", "click SelectCity", "wait 1.5", "key Escape", "wait 1", "key Escape", "wait 4");
+			Assert.Equal("MainMenu", g.Scene);
+			g.Do("click Btn_Play");
 			Assert.Equal("IntroScene", g.Scene);
 			Assert.Equal("Challenges", StaticVariables.sv_selectedGameMode);
+			LevelTests.Play(g);
+			Assert.False(g.Active("Task"));
+			Assert.Equal(1, Time.timeScale);
 
 			g = new Game(setUp: () => PlayerPrefs.SetInt("StartIntroScene", 1));
 			g.Do("wait 6", "click Btn_Play");

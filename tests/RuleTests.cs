@@ -190,6 +190,12 @@ namespace Tests
 			Assert.Contains(8, unlocked);
 			Assert.DoesNotContain(9, unlocked);
 
+			// A count reached before is done in a newly loaded level: not asked again, not counted on.
+			Level(saved: () => PlayerPrefs.SetInt(GameDataSave.pref_pissed, 5)).Do("wait 0.1");
+			AchievementHandler.achievementControl.PissCount();
+			Assert.Empty(PlayGameServicesHandler.Instance.unlocked);
+			Assert.Equal(5, PlayerPrefs.GetInt(GameDataSave.pref_pissed));
+
 			Level("IntroScene").Do("wait 0.1");
 			for (int i = 0; i < 5; i++) AchievementHandler.achievementControl.PissCount();
 			Assert.Empty(PlayGameServicesHandler.Instance.unlocked);
