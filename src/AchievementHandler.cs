@@ -38,10 +38,10 @@ public class AchievementHandler : MonoBehaviour
 	}
 	void OnDisable()
 	{
-		if (achievementControl != null) 
+		if (achievementControl == this) 
 		{
-			// Cleared on disable, so callers must not use achievementControl while no instance is
-			// enabled.
+			// Cleared when the access point itself is disabled, so callers must not use
+			// achievementControl while it is.
 			achievementControl = null;
 		}
 	}

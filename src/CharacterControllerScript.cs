@@ -522,7 +522,9 @@ public class CharacterControllerScript : Animals
             // with the RunSpeed, else it walks with the WalkSpeed
             if (mb_IsRuningEnable &&! mb_MovingBack)
             {
-                ChangeEnergyProperty(-0.05f);
+                // Running costs energy only while moving, as in Update.
+                if (Mathf.Abs(v) > 0.05f)
+                    ChangeEnergyProperty(-0.05f);
                 f_TargetSpeed *= Instance.mf_RunSpeed;
                 // check for energy it can be required to go for an animation stoping running
                 if (Instance.mf_EnergyAvaliable < 0.01)
@@ -569,9 +571,10 @@ public class CharacterControllerScript : Animals
     {
         if (isGrounded())
         {         // player is grounded so reset vertical jump speed
-            // Vertical speed is reset on the ground. ApplyJump runs after this in Update, so a
-            // jump speed set this frame survives until Move.
+            // Vertical speed and the speed gained in the air are reset on the ground. ApplyJump
+            // runs after this in Update, so a jump speed set this frame survives until Move.
             mf_VerticalJumpSpeed = 0;
+            mv_InAirVelocity = Vector3.zero;
         }
         else
         {   //player is in the air so decrease vertical jump
@@ -644,9 +647,9 @@ public class CharacterControllerScript : Animals
 
             ChangeAnimation(eCHARACTERSTATE.Eating);
 
-            // This stops every coroutine started by this script, including pending resets of other
-            // actions and of the jump. Their flags only clear through other paths.
-            StopAllCoroutines();
+            // Stops only eating's own pending reset; the resets of other actions and of the jump
+            // still run.
+            StopCoroutine("disableEating");
 
             StartCoroutine(disableEating(1.0f));
         }
@@ -677,6 +680,10 @@ public class CharacterControllerScript : Animals
         if (tArr.Length <= 0) {
             f_EatTouchTimer = 0;
             mf_eatingPercentage = 0;
+            // A tap on the eat button too short to eat, or an action asked while resting, leaves
+            // movement input off; with no touch and no action running it is read again.
+            if (CheckForEnablingIdleAniamtion())
+                mb_dontMove = false;
             return;
         } // End Touch Count Check
 
@@ -1003,8 +1010,8 @@ public class CharacterControllerScript : Animals
     {
         if (b_attackMode) {
             f_idleTime = 3.0f;
-            f_idleTime -= Time.deltaTime;
         }
+        f_idleTime -= Time.deltaTime;
         if(f_idleTime <= 0 && !b_resting)
         {
             b_resting=true;

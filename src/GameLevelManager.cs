@@ -261,13 +261,13 @@ public class GameLevelManager : MonoBehaviour {
     }
 
 	/// <summary>
-	/// Does nothing past closing the pause panel once the game is over, so a late completion cannot
-	/// follow a fail.
+	/// Does nothing past closing the pause panel once the game is over or the level already won, so
+	/// a late completion cannot follow a fail and a win is paid once.
 	/// </summary>
 	public void LevelComplete()
 	{
 		s_pauseUI.MoveOutGUI ();
-		if(GamePlayManager.Instance.mGameState != eGAME_STATE.GameOver)
+		if(GamePlayManager.Instance.mGameState != eGAME_STATE.GameOver && !StaticVariables.sv_levelComplete)
 		{
 			maudio_win.Play();
 			mgo_playArea.SetActive(false);

@@ -244,6 +244,7 @@ public class GamePlayManager : MonoBehaviour
 
     public void BackToGame()
     {
+        CancelInvoke("TimeScaleZero");
         Time.timeScale  = 1;
         mg_playerControls.SetActive(true);
         mg_challengeMode.SetActive(false);

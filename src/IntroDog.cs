@@ -112,9 +112,9 @@ public class IntroDog : MonoBehaviour {
 	IEnumerator GetUpAndLook(float _look){
 		yield return new WaitForSeconds (_look);	
 		_walkNow = true;
-		WalkNow ();
 		GetComponent<Animation> () [anim_Walk.name].speed = 1.5f;
 		_dogAnim.GetComponent<Animation> ().CrossFade (anim_Walk.name);
+		WalkNow ();
 	}
 
 	IEnumerator JumpTo(float _jump){

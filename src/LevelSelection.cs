@@ -825,9 +825,8 @@ public class LevelSelection : MonoBehaviour
     public void DogSelectionCam()
     {
         iTween.FadeTo(mgui_scrollHint.gameObject, iTween.Hash("alpha", 0f, "time", 0, "delay", 0));
-        // When "CurrentDogNumber" was never saved this reads 0, and none of the dog branches in
-        // DogModelNext or DogToDisplay match.
-        mi_dogNumber = PlayerPrefs.GetInt("CurrentDogNumber"); 
+        // When "CurrentDogNumber" was never saved this reads the first dog.
+        mi_dogNumber = PlayerPrefs.GetInt("CurrentDogNumber", 1); 
 
         Debug.Log("mi_dogNumber "+ mi_dogNumber);
         Debug.Log("Current Dog "+PlayerPrefs.GetInt("CurrentDogNumber"));

@@ -47,7 +47,7 @@ public class LevelTextandtarget : MonoBehaviour {
 
 	void After() {
 
-		string[] temp = new string[5];
+		string[] temp = { _levelDescriptionText };
 		if(_levelDescriptionText.Contains("-")) {
 			temp = _levelDescriptionText.Split('-');
 		}
@@ -66,6 +66,7 @@ public class LevelTextandtarget : MonoBehaviour {
 
 		if(mb_gameStart) {
 			TaskToAchieve();
+			After();
 		}
 	}
 

@@ -59,7 +59,7 @@ public class MenuManager : MonoBehaviour {
 	IEnumerator SettingsStopDogPiss(float _stopPiss) {
 
 		yield return new WaitForSeconds(_stopPiss);
-		mp_pissEffect.emit = true;
+		mp_pissEffect.emit = false;
 
 	}
 

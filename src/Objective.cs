@@ -69,9 +69,7 @@ public class Objective : MonoBehaviour {
 
 		print("TaskResume");
 		if(iTween.Count(this.gameObject)>0){
-			// iTween.Stop with no arguments stops every tween in the scene, not only this
-			// object's.
-			iTween.Stop();
+			iTween.Stop(this.gameObject);
 		}
 		GameLevelManager.s_gameLevelManager.Resume();
 

@@ -58,7 +58,7 @@ namespace Tests
 			g.Do("wait 1");
 			Assert.True(g.At("Person").z > z);
 			Assert.Equal("Walk", g.Get<Animation>("Person").playingClip);
-			g.Do("axis Horizontal 1", "wait 2", "axis Horizontal 0", "axis Vertical 1", "wait 0.6", "axis Vertical 0", "wait 8");
+			g.Do("axis Horizontal 1", "wait 2", "axis Horizontal 0", "axis Vertical 1", "wait 1", "axis Vertical 0", "wait 8");
 			Assert.Equal(1, GameLevelManager.s_gameLevelManager.mi_curHumanAtk);
 			Assert.True(g.Get<AudioSource>("FemaleScream").isPlaying);
 			Assert.Equal("Run", g.Get<Animation>("Person").playingClip);
@@ -66,8 +66,8 @@ namespace Tests
 			Assert.False(g.Active("Person"));
 
 			// In free roam she comes back once far enough, and walks her route again once the dog steps out of it.
-			g = FreeRoam().Do("axis Horizontal 1", "wait 2", "axis Horizontal 0", "axis Vertical 1", "wait 0.6", "axis Vertical 0",
-				"wait 8", "axis Vertical -1", "wait 1", "axis Vertical 0", "wait 12");
+			g = FreeRoam().Do("axis Horizontal 1", "wait 2", "axis Horizontal 0", "axis Vertical 1", "wait 0.7", "axis Vertical 0",
+				"wait 8", "axis Vertical -1", "wait 2", "axis Vertical 0", "wait 12");
 			Assert.True(g.Active("Person"));
 			Assert.Equal(350, PlayerPrefs.GetInt(GameDataSave.pref_sCurrentLevelValue) + 100);
 			Vector3 back = g.At("Person");
@@ -105,7 +105,7 @@ namespace Tests
 		[Fact]
 		public void Job23_TutorialArrow()
 		{
-			var g = Play(Level()).Do("wait 0.5");
+			var g = Play(Level()).Do("wait 0.1");
 			Transform arrow = g.Obj("TutorialArrow").transform;
 			Vector3 aim = (g.At("StandOnPlace") - arrow.position).normalized;
 			Assert.True(Vector3.Dot(arrow.forward, aim) > 0.99f);

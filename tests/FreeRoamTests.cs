@@ -44,6 +44,9 @@ namespace Tests
 			Assert.False(g.Active("ChallengePop"));
 			Assert.True(g.Active("Btn_Attack"));
 			Assert.Equal(1, Time.timeScale);
+			GamePlayManager.Instance.mf_timerPopUp = 0.1f;
+			g.Do("wait 0.5", "click Btn_ChallengesNo", "wait 2"); // before time stops
+			Assert.Equal(1, Time.timeScale);
 
 			GamePlayManager.Instance.mf_timerPopUp = 0.1f;
 			g.Do("wait 0.5", "click Btn_ChallengeYes", "wait 3");

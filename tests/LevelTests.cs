@@ -22,8 +22,8 @@ namespace Tests
 		}
 
 		/// <summary>From the start, over the StandOnPlace spot into the piss spot; then on into the poop spot.</summary>
-		public static readonly string[] ToPissSpot = { "axis Vertical 1", "wait 0.5", "axis Vertical 0", "wait 3", "axis Vertical 1", "wait 0.45", "axis Vertical 0", "wait 3" };
-		public static readonly string[] ToPoopSpot = { "axis Vertical 1", "wait 0.45", "axis Vertical 0", "wait 3" };
+		public static readonly string[] ToPissSpot = { "axis Vertical 1", "wait 1.1", "axis Vertical 0", "wait 1.5" };
+		public static readonly string[] ToPoopSpot = { "axis Vertical 1", "wait 0.6", "axis Vertical 0", "wait 2" };
 
 		/// <summary>Past the help and the objective, into play.</summary>
 		public static Game Play(Game g) => g.Do("wait 0.1", "click Btn_CloseHelpPop", "wait 0.5", "click Btn_CloseTask", "wait 1.2");
@@ -68,6 +68,10 @@ namespace Tests
 			Assert.False(g.Active("HelpPop"));
 			Assert.True(g.Active("Task"));
 			Assert.Equal(0, Time.timeScale);
+
+			// A level with no goal text of its own keeps the inspector's, dash or none.
+			g = Level().Do("set Task LevelTextandtarget _levelDescriptionText Explore", "set Task GameObject active false", "set Task GameObject active true");
+			Assert.Equal("Explore\n", g.Get<GUIText>("TaskText").text);
 		}
 
 		[Fact]
@@ -77,7 +81,9 @@ namespace Tests
 			Vector3 at = g.At("Dog");
 			Assert.True(at.z > 2.5f, at.ToString());
 			Assert.Equal("Run", g.Get<Animation>("Dog").playingClip);
-			g.Do("axis Vertical 0", "wait 4", "click Btn_EnableRun", "axis Vertical 1", "wait 1", "axis Vertical 0", "wait 4");
+			g.Do("axis Vertical 0", "wait 4");
+			Assert.Equal("Rest", g.Get<Animation>("Dog").playingClip); // lies down when left still
+			g.Do("click Btn_EnableRun", "axis Vertical 1", "wait 1", "axis Vertical 0", "wait 4");
 			Assert.InRange(g.At("Dog").z - at.z, 3, 9); // the glide of the run, then a walk
 			Assert.False(CharacterControllerScript.Instance.mb_IsRuningEnable);
 			g.Do("axis Horizontal 1", "wait 1", "axis Horizontal 0");
@@ -90,6 +96,12 @@ namespace Tests
 			g.Do("axis Vertical -1", "wait 1");
 			Assert.Equal("WalkBack", g.Get<Animation>("Dog").playingClip);
 			Assert.True(g.At("Dog").z < z);
+
+			// No drift once a jump made while walking has landed.
+			g = Play(Level()).Do("set Dog CharacterControllerScript mf_SpeedSmoothing 60", "click Btn_EnableRun", "axis Vertical 1", "click Btn_Jump", "wait 2.5", "axis Vertical 0", "wait 0.1");
+			z = g.At("Dog").z;
+			g.Do("wait 1");
+			Assert.Equal(z, g.At("Dog").z, 2);
 		}
 
 		[Fact]
@@ -129,6 +141,10 @@ namespace Tests
 			Assert.Equal(300, PlayerPrefs.GetInt(GameDataSave.pref_sCurrentLevelValue) + 100);
 			g.Do("wait 1", "axis Vertical 1", "wait 0.45", "axis Vertical 0", "wait 2");
 			Assert.True(g.Get<GUITexture>("Btn_Eating").enabled);
+			g.Do("click Btn_Eating", "axis Horizontal 1", "wait 0.5", "axis Horizontal 0"); // a tap too short to eat
+			Assert.NotEqual(270, g.Obj("Dog").transform.eulerAngles.y, 0);
+			g.Do("axis Horizontal -1", "wait 0.5", "axis Horizontal 0", "click Btn_Pissing", "hold Btn_Eating 1.5", "wait 2");
+			Assert.False(g.Get<ParticleEmitter>("PissEffect").emit); // eating during a piss leaves its end in place
 			g.Do("hold Btn_Eating 4");
 			Assert.False(g.Active("Food"));
 			Assert.Equal(3, CharacterControllerScript.Instance.mi_CharacterLevel);
@@ -165,6 +181,9 @@ namespace Tests
 			Assert.True(StaticVariables.sv_levelComplete);
 			Assert.Equal(0.5f, g.At("WinPanel").x, 2);
 			Assert.Equal(0.5f, g.At("ThreeStar").x, 2);
+			Assert.Equal(1000, PlayerPrefs.GetInt("TotalCoinsAvaliable"));
+			Manager.InGameManager("Stand"); // counted after the win
+			g.Do("wait 0.1");
 			Assert.Equal(1000, PlayerPrefs.GetInt("TotalCoinsAvaliable"));
 			Assert.Equal(4, PlayerPrefs.GetInt(GameDataSave.pref_sVillageUnlocked));
 			Assert.Equal(((int)Manager.mi_timer) * 100, PlayerPrefs.GetInt(GameDataSave.pref_highScore));

@@ -27,6 +27,7 @@ namespace Tests
 			Assert.Equal(MenuPose, g.At("Camera"));
 			Assert.True(g.Get<IntroDog>("MenuDog")._walkNow);
 			Assert.True(g.Get<AudioSource>("BarkIntro").isPlaying);
+			Assert.Equal(1, g.Get<Animation>("MenuDog")["Walk"].speed);
 			Assert.Equal(0.5f, g.At("Btn_Play").x, 2);
 
 			PlayerPrefs.SetInt("TotalCoinsAvaliable", 100);
