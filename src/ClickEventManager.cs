@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 
 /// <summary>
@@ -9,8 +8,6 @@ using System.Collections.Generic;
 /// </summary>
 public class ClickEventManager: MonoBehaviour
 {
-	static private Dictionary<string, int> sn;
-
 	/// <summary>
 	/// A mouse release, or a tap's end, over a GUI element dispatches that element's name.
 	/// </summary>
@@ -447,7 +444,7 @@ public class ClickEventManager: MonoBehaviour
 						// Resets timeScale and forces Challenges mode before loading
 						// SelectionScene through LoadScene.
 						Time.timeScale = 1.0f;
-						MonoBehaviour.print("Challenges Selected");
+						print("Challenges Selected");
 						StaticVariables.sv_selectedGameMode = "Challenges";
 						StaticVariables.sv_LoadScene = "SelectionScene";
 						Application.LoadLevel ("LoadScene");
