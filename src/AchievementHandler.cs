@@ -229,13 +229,13 @@ public class AchievementHandler : MonoBehaviour
 	public void PrefsCheck()
 	{
 		if (PlayerPrefs.HasKey (GameDataSave.pref_pissed)) {
-			mi_pissCount = (int)PlayerPrefs.GetInt (GameDataSave.pref_pissed);
+			mi_pissCount = PlayerPrefs.GetInt (GameDataSave.pref_pissed);
 		} else {
 			mi_pissCount = 0;
 		}
 		if(PlayerPrefs.HasKey(GameDataSave.pref_pooped))
 		{
-			mi_poopCount = (int)PlayerPrefs.GetInt (GameDataSave.pref_pooped);
+			mi_poopCount = PlayerPrefs.GetInt (GameDataSave.pref_pooped);
 		}
 		else
 		{
@@ -243,7 +243,7 @@ public class AchievementHandler : MonoBehaviour
 		}
 		if(PlayerPrefs.HasKey(GameDataSave.pref_dogsAttacked))
 		{
-			mi_dogCount = (int)PlayerPrefs.GetInt (GameDataSave.pref_dogsAttacked);
+			mi_dogCount = PlayerPrefs.GetInt (GameDataSave.pref_dogsAttacked);
 		}
 		else
 		{
@@ -251,7 +251,7 @@ public class AchievementHandler : MonoBehaviour
 		}
 		if(PlayerPrefs.HasKey(GameDataSave.pref_hAttacked))
 		{
-			mi_humanCount = (int)PlayerPrefs.GetInt (GameDataSave.pref_hAttacked);
+			mi_humanCount = PlayerPrefs.GetInt (GameDataSave.pref_hAttacked);
 		}
 		else
 		{

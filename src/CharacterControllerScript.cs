@@ -218,7 +218,7 @@ public class CharacterControllerScript : Animals
         ms_shitPissDetect = gameObject.GetComponentInChildren<ShitPissDetection>();
         // The walk colour is taken from the run button's starting colour and is used whenever run
         // or smell is off.
-        BtnColor_walk =(Color32) Btn_enableRun.color;
+        BtnColor_walk = Btn_enableRun.color;
         Debug.Log(BtnColor_walk);
         mp_piss = gameObject.GetComponentInChildren<ParticleEmitter>();
         // Piss particles are off until Pissing turns them on.
@@ -275,7 +275,7 @@ public class CharacterControllerScript : Animals
 				// The returned collision flags are what isGrounded reads. SmoothMovement and
 				// ApplyGravity run earlier in Update and therefore see the previous frame's
 				// result.
-				_CharacterCollisionFlag = (CollisionFlags)m_Controller.Move (moveDistance);
+				_CharacterCollisionFlag = m_Controller.Move (moveDistance);
 			}
 			if (!isJumping && (!mb_IsAttacking)) {
 				// Input within 0.05 on both axes counts as standing still, which lets the

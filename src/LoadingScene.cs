@@ -50,7 +50,7 @@ public class LoadingScene : MonoBehaviour {
 	{
 		if(GUITextureName.GetComponent<GUITexture>().texture != null)
 		{
-			GUITextureName.pixelInset = new Rect(0f, 0f, (float)Screen.width, (float)Screen.height);; 
+			GUITextureName.pixelInset = new Rect(0f, 0f, Screen.width, Screen.height);
 		}
 	}
 	 
