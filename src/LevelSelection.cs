@@ -138,16 +138,16 @@ public class LevelSelection : MonoBehaviour
     /// </summary>
     public void UnlockDogToWatchVideo()
     {
-        int value=PlayerPrefs.GetInt("VideoCountDog"+mi_dogNumber);
-        NoOfWatchVideo.text = "Watch " + value + " Video\n to Unlock";
+        int videoCount=PlayerPrefs.GetInt("VideoCountDog"+mi_dogNumber);
+        NoOfWatchVideo.text = "Watch " + videoCount + " Video\n to Unlock";
 
-        int value1 = PlayerPrefs.GetInt("CoinsToBuyDog" + mi_dogNumber);
+        int coinsToBuy = PlayerPrefs.GetInt("CoinsToBuyDog" + mi_dogNumber);
 
-        Debug.Log("Coins "+ value1);
+        Debug.Log("Coins "+ coinsToBuy);
 
-        CoinsToBuyDogs.text=""+value1; ;
+        CoinsToBuyDogs.text=""+coinsToBuy;
 
-        if(value==0)
+        if(videoCount==0)
         {
             WacthVideoBtn.SetActive(false);
             BuyDogsByCoins.SetActive(false);
